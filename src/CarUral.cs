@@ -29,8 +29,9 @@ public class CarUral : MonoBehaviour {
 	void Update()
 	{
 		if(!isGame)return;
+		float steerAngle = rule.GetAngle() * maxSteerAngle;
 		foreach(WheelCollider wc in steerWheels)
-			wc.steerAngle = rule.GetAngle() * maxSteerAngle;
+			wc.steerAngle = steerAngle;
 		foreach(WheelCollider wc in driveWheels)
 			wc.motorTorque = isLow ? motorTorque * lowRatio : motorTorque;
 		// After the colliders are set, since UpdateC may take the drive off a wheel through Bucks.
