@@ -17,8 +17,7 @@ public class MyButtomEvents : MonoBehaviour {
 	
 	void Start()
 	{
-		// -1 is SleepTimeout.NeverSleep, keeping the screen on during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	public void Crash()

@@ -208,6 +208,11 @@ public static class Screen
 	public static int height, sleepTimeout;
 }
 
+public static class SleepTimeout
+{
+	public const int NeverSleep = -1;
+}
+
 public static class Time
 {
 	public static float deltaTime, timeScale = 1;
