@@ -21,7 +21,7 @@ public class RuleControl : MonoBehaviour
 	private int touchId = -1;
 	private Rect wheelPosition;
 	private Vector2 wheelCenter;
-	private float wheelTempAngle;
+	private float lastTouchAngle;
 	private Vector2 touchPosition;
 
     public GameObject rule;
@@ -52,13 +52,13 @@ public class RuleControl : MonoBehaviour
 	//Changing rotation matrix and drawing the "steering wheel" texture every GUI cycle
 	void OnGUI(){
 		
-		Matrix4x4 m1 = GUI.matrix;
+		Matrix4x4 savedMatrix = GUI.matrix;
 		// Rotation is applied to GUI.matrix and restored afterwards, so later GUI drawing is not
 		// rotated.
 		GUIUtility.RotateAroundPivot(wheelAngle, wheelPosition.center + deltaPivot);
 		GUI.DrawTexture(wheelPosition, wheelTexture);
 		
-		GUI.matrix = m1;
+		GUI.matrix = savedMatrix;
 	}
 	
 	
@@ -66,7 +66,7 @@ public class RuleControl : MonoBehaviour
 	void Update ()
 	{
 		if (wheelBeingHeld) {
-			foreach(Touch touch in (Input.touches)){
+			foreach(Touch touch in Input.touches){
 				if(touch.fingerId == touchId){
 					touchPosition = touch.position;
 					if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
@@ -75,15 +75,15 @@ public class RuleControl : MonoBehaviour
 			}
             // Vector2.Angle is unsigned (0 to 180), so the side of the centre decides the sign of
             // the change below.
-            float tempCalculated = Vector2.Angle(Vector2.up, touchPosition - wheelCenter);
+            float touchAngle = Vector2.Angle(Vector2.up, touchPosition - wheelCenter);
             // Touches within 20 pixels of the centre are ignored, since the angle swings wildly
             // there.
             if (Vector2.Distance(touchPosition, wheelCenter) > 20)
             {
                     if (touchPosition.x > wheelCenter.x)
-                        wheelAngle += tempCalculated - wheelTempAngle;
+                        wheelAngle += touchAngle - lastTouchAngle;
                     else
-                        wheelAngle -= tempCalculated - wheelTempAngle;
+                        wheelAngle -= touchAngle - lastTouchAngle;
             }
 			
 			if (wheelAngle > maximumAngle)
@@ -91,14 +91,14 @@ public class RuleControl : MonoBehaviour
 			else if(wheelAngle < -maximumAngle)
 				wheelAngle = -maximumAngle;
             // Updated even inside the dead zone, so leaving it causes no jump.
-            wheelTempAngle = tempCalculated;
+            lastTouchAngle = touchAngle;
 			
 		} else {
-			foreach(Touch touch in (Input.touches)){
+			foreach(Touch touch in Input.touches){
 				if(touch.phase == TouchPhase.Began)
 					if(wheelPosition.Contains(new Vector2(touch.position.x, Screen.height - touch.position.y))){
 						wheelBeingHeld = true;
-						wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - wheelCenter);
+						lastTouchAngle = Vector2.Angle(Vector2.up, touch.position - wheelCenter);
 						touchId = touch.fingerId;
 					
 					}
@@ -106,18 +106,18 @@ public class RuleControl : MonoBehaviour
 
 			if(!Mathf.Approximately(0.0f, wheelAngle))
 			{
-                float temp = wheelFreeSpeed * Time.deltaTime;
+                float step = wheelFreeSpeed * Time.deltaTime;
 				// Snaps to zero instead of overshooting when one frame's step is larger than the
 				// remaining angle.
-				if(Mathf.Abs(temp) > Mathf.Abs(wheelAngle))
+				if(Mathf.Abs(step) > Mathf.Abs(wheelAngle))
 				{
 					wheelAngle = 0.0f;
 				}
 				else{
 					if(wheelAngle > 0.0f)
-                        wheelAngle -=  temp;
+                        wheelAngle -=  step;
 					else
-                        wheelAngle += temp;
+                        wheelAngle += step;
 				}
 			}
 		}
