@@ -54,14 +54,14 @@ public class CarUral : MonoBehaviour {
 			wc.motorTorque = 0;
 	}
 
-	public void Low(bool ch)
+	public void Low(bool isOn)
 	{
-		isLow = ch;
+		isLow = isOn;
 	}
 
-	public void BlockDiff(bool ch)
+	public void BlockDiff(bool isOn)
 	{
-		isDiffBlock = ch;
+		isDiffBlock = isOn;
 	}
 
 	/// <summary>

@@ -37,24 +37,24 @@ public class MyButtomEvents : MonoBehaviour {
 		gameGUI.SetActive(false);
 	}
 	/// <summary>
-	/// ch is the new toggle state; the name is compared exactly, so an unknown name does nothing.
+	/// The name is compared exactly, so an unknown name does nothing.
 	/// </summary>
-	public void EventCheck(string nameIn, bool ch)
+	public void EventCheck(string nameIn, bool isOn)
 	{
 		if (nameIn == "Light")
 		{
-			fary.SetActive (ch);
+			fary.SetActive (isOn);
 		}
 		if(nameIn == "Low")
 		{
 			CarUral car = FindObjectOfType(typeof(CarUral)) as CarUral;
-			car.Low(ch);
+			car.Low(isOn);
 			AudioGame.PlayClip ("Low");
 		}
 		if(nameIn == "Diff")
 		{
 			CarUral car = FindObjectOfType(typeof(CarUral)) as CarUral;
-			car.BlockDiff(ch);
+			car.BlockDiff(isOn);
 			AudioGame.PlayClip("Diff");
 		}
 
