@@ -78,8 +78,8 @@ public class MyButtomEvents : MonoBehaviour {
 			car.StartGame();
 			selectCar.SetActive(false);
 			gameGUI.SetActive(true);
-			CarUral cureUral = FindObjectOfType(typeof(CarUral)) as CarUral;
-			cureUral.StartGame();
+			CarUral carUral = FindObjectOfType(typeof(CarUral)) as CarUral;
+			carUral.StartGame();
 			SmoothFollowC follow = FindObjectOfType(typeof(SmoothFollowC)) as SmoothFollowC;
 			follow.StartGame();
 
@@ -109,8 +109,8 @@ public class MyButtomEvents : MonoBehaviour {
 			pauseMenu.SetActive(false);
 			buttonPlay.SetActive(true);
 			Time.timeScale = 1;
-			CarUral cureUral = FindObjectOfType(typeof(CarUral)) as CarUral;
-			cureUral.StopGame();
+			CarUral carUral = FindObjectOfType(typeof(CarUral)) as CarUral;
+			carUral.StopGame();
 			SmoothFollowC follow = FindObjectOfType(typeof(SmoothFollowC)) as SmoothFollowC;
 			follow.StopGame();
 		}
@@ -126,8 +126,8 @@ public class MyButtomEvents : MonoBehaviour {
 			gameGUI.SetActive(true);
 			pauseMenu.SetActive(false);
 			Time.timeScale = 1;
-			CarUral cureUral = FindObjectOfType(typeof(CarUral)) as CarUral;
-			cureUral.StartGame();
+			CarUral carUral = FindObjectOfType(typeof(CarUral)) as CarUral;
+			carUral.StartGame();
 		}
 		if(nameIn == "Gudok")
 		{
